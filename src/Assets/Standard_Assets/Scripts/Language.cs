@@ -1,0 +1,4 @@
+public enum Language {
+	russian = 0,
+	english = 1,
+}

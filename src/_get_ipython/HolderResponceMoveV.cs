@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class HolderResponseMoveV : MonoBehaviour {
+	bool resp = false;
+	bool last = false;
+	bool up = true;
+	
+	public float speed = 0.05f;
+	public float limit = 0.1f;
+	
+	int rotation = 0;
+	
+	void Update () {
+		if(!resp)
+			return;
+		
+		if(up)
+		{
+			transform.Translate(0, speed, 0);
+			if(rotation++ > limit)
+			{
+				up = !up;
+			}
+		}
+		else
+		{
+			transform.Translate(0, -speed, 0);
+			if(rotation-- < -limit)
+			{
+				up = !up;
+				last = true;
+			}			
+		}
+
+		if(last && (rotation == 0))
+		{
+			resp = false;
+		}
+	}
+	
+	public void Responce()
+	{
+		resp = up = true;
+		last = false;
+	}
+}
