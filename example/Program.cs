@@ -1,7 +1,6 @@
 // Example host, the engine's part: loads the menu and the levels, runs frames, takes typed touches and shows the screen as text.
 using System;
 using System.Globalization;
-using System.Linq;
 using System.Text;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -62,7 +61,7 @@ public static class Host {
 		while (!Engine.quit && (line = Console.ReadLine()) != null) {
 			if (line.Trim() == "") continue;
 			try {
-				Console.Write(Host.Do(line));
+				Console.Write(Do(line));
 			}
 			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
 				Console.WriteLine("unknown command: " + line);

@@ -177,7 +177,6 @@ public static class Scenes {
 		b.transform.parent = paddle.transform;
 		Make("BallAdd", 2.6f, -4.6f);
 		Make("PaddleLight", 0, 0, typeof(MoveWithParent)).GetComponent<MoveWithParent>().paddle = paddle.transform;
-		Game game = null;
 		GUIText pixels = Text("PixelsText", 0.05f, 0.97f), pixelsShadow = Text("PixelsTextShadow", 0.05f, 0.97f);
 		GameObject levelText = Make("LevelText", 0, 0);
 		Text("LevelNumber", 0.35f, 0.6f, "Level ", "Уровень ").transform.parent = levelText.transform;
@@ -189,7 +188,7 @@ public static class Scenes {
 		pass.GetComponent<Localization>().en = "Pass: 100";
 		pass.GetComponent<Localization>().ru = "Пропуск: 100";
 		GameObject camera = MainCamera(typeof(AudioSource), typeof(Game), typeof(MapGen));
-		game = camera.GetComponent<Game>();
+		Game game = camera.GetComponent<Game>();
 		game.ball = ball;
 		game.balls = 0;
 		game.spawnPowerups = true;

@@ -14,7 +14,6 @@ public class Ball : MonoBehaviour {
 		game.balls++;
 	}
 	
-	// Update is called once per frame
 	void Update () {
 		rigidbody2D.velocity = rigidbody2D.velocity.normalized * speed;
 		if (transform.position.y < -5.5f) {
