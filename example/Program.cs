@@ -47,9 +47,9 @@ public static class Host {
 		Camera camera = Camera.main;
 		float unit = Screen.height / (2 * camera.orthographicSize);
 		foreach (GameObject g in Object.FindObjectsOfType<GameObject>()) {
-			Vector3 p = g.transform.position;
-			if (g.GetComponent<GUIText>()) s.AppendFormat("{0} {1:0} {2:0}\n", g.name, p.x * Screen.width, p.y * Screen.height);
-			else s.AppendFormat("{0} {1:0} {2:0}\n", g.name, (p.x - camera.transform.position.x) * unit + Screen.width / 2, (p.y - camera.transform.position.y) * unit + Screen.height / 2);
+			Vector3 p = g.transform.position, c = camera.transform.position;
+			Vector2 at = g.GetComponent<GUIText>() ? new Vector2(p.x * Screen.width, p.y * Screen.height) : new Vector2((p.x - c.x) * unit + Screen.width / 2, (p.y - c.y) * unit + Screen.height / 2);
+			s.AppendFormat("{0} {1:0} {2:0}\n", g.name, at.x, at.y);
 		}
 		foreach (GUIText t in Object.FindObjectsOfType<GUIText>()) s.AppendFormat("{0}: {1}\n", t.name, t.text);
 		return s.ToString();
