@@ -3,7 +3,7 @@ using UnityEngine;
 public class Bend : MonoBehaviour {
 	private Mesh mesh;
 	private PolygonCollider2D pcollider;
-	private Vector3[] verticles;
+	private Vector3[] vertices;
 	private Vector2[] colliderPoints;
 	public bool bend = false;
 	
@@ -11,7 +11,7 @@ public class Bend : MonoBehaviour {
 	
 	void Start () {
 		mesh = GetComponent<MeshFilter>().mesh;
-		verticles = mesh.vertices;
+		vertices = mesh.vertices;
 		pcollider = GetComponent<PolygonCollider2D>();
         colliderPoints = pcollider.points;
 	}
@@ -24,24 +24,24 @@ public class Bend : MonoBehaviour {
 		{
 			if(counter < 10)
 			{
-				verticles[1].y+= 0.01f;
+				vertices[1].y+= 0.01f;
 			    colliderPoints[1].y+= 0.015f;
-			    verticles[3].y+= 0.01f;
+			    vertices[3].y+= 0.01f;
 			    colliderPoints[3].y+= 0.01f; 
-			    verticles[4].y+= 0.015f;
+			    vertices[4].y+= 0.015f;
 			    colliderPoints[2].y+= 0.015f;
-			    verticles[5].y+= 0.015f;
+			    vertices[5].y+= 0.015f;
 			    colliderPoints[6].y+= 0.01f;
-			    verticles[6].y+= 0.015f;
+			    vertices[6].y+= 0.015f;
 			    colliderPoints[7].y+= 0.015f;
-			    verticles[7].y+= 0.015f;
+			    vertices[7].y+= 0.015f;
 			    colliderPoints[8].y+= 0.015f;
-			    verticles[8].y+= 0.01f;
+			    vertices[8].y+= 0.01f;
 			    colliderPoints[9].y+= 0.01f;
-			    verticles[9].y+= 0.01f;
+			    vertices[9].y+= 0.01f;
 			    colliderPoints[0].y+= 0.01f;
 				
-			    mesh.vertices = verticles;
+			    mesh.vertices = vertices;
 			    pcollider.points = colliderPoints;
 				counter++;
 			}
@@ -50,24 +50,24 @@ public class Bend : MonoBehaviour {
 		{
 			if(counter > 0)
 			{
-				verticles[1].y-= 0.01f;
+				vertices[1].y-= 0.01f;
 			    colliderPoints[1].y-= 0.015f;
-			    verticles[3].y-= 0.01f;
+			    vertices[3].y-= 0.01f;
 			    colliderPoints[3].y-= 0.01f; 
-			    verticles[4].y-= 0.015f;
+			    vertices[4].y-= 0.015f;
 			    colliderPoints[2].y-= 0.015f;
-			    verticles[5].y-= 0.015f;
+			    vertices[5].y-= 0.015f;
 			    colliderPoints[6].y-= 0.01f;
-			    verticles[6].y-= 0.015f;
+			    vertices[6].y-= 0.015f;
 			    colliderPoints[7].y-= 0.015f;
-			    verticles[7].y-= 0.015f;
+			    vertices[7].y-= 0.015f;
 			    colliderPoints[8].y-= 0.015f;
-			    verticles[8].y-= 0.01f;
+			    vertices[8].y-= 0.01f;
 			    colliderPoints[9].y-= 0.01f;
-			    verticles[9].y-= 0.01f;
+			    vertices[9].y-= 0.01f;
 			    colliderPoints[0].y-= 0.01f;
 				
-			    mesh.vertices = verticles;
+			    mesh.vertices = vertices;
 			    pcollider.points = colliderPoints;
 				counter--;
 			}

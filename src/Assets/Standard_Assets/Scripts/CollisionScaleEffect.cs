@@ -24,12 +24,12 @@ public class CollisionScaleEffect : MonoBehaviour {
 	}
 	
 	void Update () {
-		Vector3 lTScale = transform.localScale;
+		Vector3 scale = transform.localScale;
 		
-		if(scaleY) lTScale.y += Time.deltaTime*5;
-		if(scaleX) lTScale.x += Time.deltaTime*5;
+		if(scaleY) scale.y += Time.deltaTime*5;
+		if(scaleX) scale.x += Time.deltaTime*5;
 		
-		transform.localScale = lTScale;
+		transform.localScale = scale;
 		
 		a-=8;
 		if(a <= 8)

@@ -83,16 +83,16 @@ public class Game : MonoBehaviour {
 		balls--;
 		if(balls == 0)
 		{
-			GameObject ballADD = GameObject.Find("BallAdd");
-			if(ballADD == null)
+			GameObject ballAdd = GameObject.Find("BallAdd");
+			if(ballAdd == null)
 				GameOver();
 			else
 			{
-				ballADD.AddComponent<FadeScale>();
+				ballAdd.AddComponent<FadeScale>();
 				
 				GameObject paddle = GameObject.Find("Paddle");
-		    	ballADD = Instantiate(ball, paddle.transform.position + paddle.transform.up*0.5f, paddle.transform.rotation) as GameObject;
-				ballADD.GetComponent<Ball>().Go();
+		    	ballAdd = Instantiate(ball, paddle.transform.position + paddle.transform.up*0.5f, paddle.transform.rotation) as GameObject;
+				ballAdd.GetComponent<Ball>().Go();
 			}
 		}
 	}

@@ -4,11 +4,11 @@ public class HolderResponceScale : MonoBehaviour {
 
 	public void Responce()
 	{
-		Vector3 scale1 = transform.localScale;
-		scale1.x = scale1.y -= 0.01f;
-		transform.localScale = scale1;
+		Vector3 scale = transform.localScale;
+		scale.x = scale.y -= 0.01f;
+		transform.localScale = scale;
 		
-		if(scale1.x <= 0)
+		if(scale.x <= 0)
 		{
 			Camera.main.GetComponent<Game>().GameOver();
 		}

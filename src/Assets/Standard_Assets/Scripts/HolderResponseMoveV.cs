@@ -8,7 +8,7 @@ public class HolderResponseMoveV : MonoBehaviour {
 	public float speed = 0.05f;
 	public float limit = 0.1f;
 	
-	int rotation = 0;
+	int offset = 0;
 	
 	void Update () {
 		if(!resp)
@@ -17,7 +17,7 @@ public class HolderResponseMoveV : MonoBehaviour {
 		if(up)
 		{
 			transform.Translate(0, speed, 0);
-			if(rotation++ > limit)
+			if(offset++ > limit)
 			{
 				up = !up;
 			}
@@ -25,14 +25,14 @@ public class HolderResponseMoveV : MonoBehaviour {
 		else
 		{
 			transform.Translate(0, -speed, 0);
-			if(rotation-- < -limit)
+			if(offset-- < -limit)
 			{
 				up = !up;
 				last = true;
 			}			
 		}
 
-		if(last && (rotation == 0))
+		if(last && (offset == 0))
 		{
 			resp = false;
 		}

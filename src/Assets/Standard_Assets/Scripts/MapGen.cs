@@ -19,21 +19,21 @@ public class MapGen : MonoBehaviour {
 	void Start () {
 		Color32[] pixels = sprite.GetPixels32();
 		int width = sprite.width;
-		float width2 = sprite.width / 2 * scale;
+		float halfWidth = sprite.width / 2 * scale;
 		
 		Vector3 localScale = new Vector3(scale, scale, 1);
 		
 		GameObject tmp = GameObject.Find("Holder");
 		if (tmp != null) holder = tmp.transform;
 		if (holder != null && holder.GetComponent<HolderResonceRotate>()!=null)
-			holder.transform.Translate(addX, width2 + addY, 0);
+			holder.transform.Translate(addX, halfWidth + addY, 0);
 		
 		int pixelsLeft = 0;
 		for (int i = 0; i < pixels.Length; i++)
 		{
             if (pixels[i].a > 0)
             {
-                GameObject pix = Instantiate(pixel, new Vector3(i % width * scale - width2 + addX, i / width * scale + addY, 0), Quaternion.identity) as GameObject;
+                GameObject pix = Instantiate(pixel, new Vector3(i % width * scale - halfWidth + addX, i / width * scale + addY, 0), Quaternion.identity) as GameObject;
                 pix.transform.localScale = localScale;
                 pix.GetComponent<InitColor>().color = pixels[i];
                 if (holder != null)

@@ -22,7 +22,7 @@ public class Player : MonoBehaviour {
 	{
 		if (!GlobalVars.sound) return;
 
-		bool failed = false;
+		bool picked = false;
 		if (menu) {
 			StartCoroutine(ChangeSong(0));
 		}
@@ -30,20 +30,20 @@ public class Player : MonoBehaviour {
 			int num = Random.Range(1, songs.Length-1);
 			if (!played[num]) {
 				played[num] = true;
-				failed = true;
+				picked = true;
 				StartCoroutine(ChangeSong(num));
 			}
 			else {
 				for (int i=1; i<songs.Length-1; i++) {
 					if (!played[i]) {
 						played[i] = true;
-						failed = true;
+						picked = true;
 						StartCoroutine(ChangeSong(i));
 						break;
 					}
 				}
 			}
-			if (!failed) {
+			if (!picked) {
 				played = new bool[songs.Length];
 				num = Random.Range(1, songs.Length-1);
 				played[num] = true;

@@ -44,17 +44,17 @@ public class ScrollingBackground : MonoBehaviour {
 	}
     
     IEnumerator StartFade() {
-		float timee = 0;
-		while (timee<1) {
-			timee += 0.033f;
-			Color set1 = Color.Lerp(now1, c1, timee);
-			Color set2 = Color.Lerp(now2, c2, timee);
+		float time = 0;
+		while (time<1) {
+			time += 0.033f;
+			Color set1 = Color.Lerp(now1, c1, time);
+			Color set2 = Color.Lerp(now2, c2, time);
 			
 			renderer.material.SetVector("_Color1", set1);
 			renderer.material.SetVector("_Color2", set2);
-            renderer.material.SetFloat("_Fmod1", Mathf.Lerp(f1, newf1, timee));
-            renderer.material.SetFloat("_Fmod2", Mathf.Lerp(f2, newf2, timee));
-            renderer.material.SetFloat("_Fmod3", Mathf.Lerp(f3, newf3, timee));
+            renderer.material.SetFloat("_Fmod1", Mathf.Lerp(f1, newf1, time));
+            renderer.material.SetFloat("_Fmod2", Mathf.Lerp(f2, newf2, time));
+            renderer.material.SetFloat("_Fmod3", Mathf.Lerp(f3, newf3, time));
 			yield return null;
 		}
 		renderer.material.SetVector("_Color1", c1);
