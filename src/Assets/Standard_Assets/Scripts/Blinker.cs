@@ -32,9 +32,7 @@ public class Blinker : MonoBehaviour {
 			if(t <= 0f)
 				fadein = true;
 		}
-		Color t1 = Color.Lerp (c, to, t);
-		Color t2 = Color.Lerp (s, toS, t);
-		this.guiText.color = t1;
-		shadow.color = t2;
+		this.guiText.color = Color.Lerp (c, to, t);
+		shadow.color = Color.Lerp (s, toS, t);
 	}
 }

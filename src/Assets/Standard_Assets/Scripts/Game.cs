@@ -195,7 +195,7 @@ public class Game : MonoBehaviour {
 	IEnumerator RestartIE(int stage)
 	{
 		yield return new WaitForSeconds(0.5f);
-		bool normal = stage==0 ? true:false;
+		bool normal = stage == 0;
 		if(Application.loadedLevel != stage)
 			GameObject.Find("Background").SendMessage("Next", normal);
 		Application.LoadLevel(stage);

@@ -79,12 +79,12 @@ public class MapGen : MonoBehaviour {
 
         Instantiate(ramp,
                     camera.ScreenToWorldPoint(new Vector3(0,
-	                                                      Screen.height - 0,
+	                                                      Screen.height,
 	                                                      0)), 
 	                                                      Quaternion.identity);
         Instantiate(ramp,
                     camera.ScreenToWorldPoint(new Vector3(Screen.width,
-                                                          Screen.height - 0,
+                                                          Screen.height,
                                                           0)), 
                                                           Quaternion.identity);
         GameObject.FindObjectOfType<ScrollingBackground>().InitBG(bgColor1);

@@ -32,8 +32,7 @@ public class Menu : MonoBehaviour {
 			bg.name = "Background";
 		}
 		DontDestroyOnLoad(bg);
-		var col = bg.GetComponent<ScrollingBackground>();
-		col.InitBG(bgColor1);
+		bg.GetComponent<ScrollingBackground>().InitBG(bgColor1);
 		
 		levelsHolderTo = levelsHolder.position;
 		gen = levelsHolder.GetComponent<MenuLevelGen>();

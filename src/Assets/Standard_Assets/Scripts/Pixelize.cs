@@ -9,7 +9,7 @@ public class Pixelize : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		aspect = (float)Screen.height / (float)Screen.width;
+		aspect = (float)Screen.height / Screen.width;
 	}
 	
 	// Update is called once per frame

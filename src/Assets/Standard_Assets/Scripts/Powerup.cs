@@ -25,8 +25,7 @@ public class Powerup : MonoBehaviour {
 			t-=0.025f;
 			if (t <= 0) fadein = true;
 		}
-		Color col = Color.Lerp(c, to, t);
-		s.color = col;
+		s.color = Color.Lerp(c, to, t);
 	
 		if (transform.position.y < -5.5f) Destroy(gameObject);
 	}

@@ -19,7 +19,7 @@ public class ScrollingBackground : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		renderer.material.SetFloat("_Aspect", (float)Screen.height / (float)Screen.width);
+		renderer.material.SetFloat("_Aspect", (float)Screen.height / Screen.width);
 	}
 	
 	// Update is called once per frame
@@ -30,8 +30,8 @@ public class ScrollingBackground : MonoBehaviour {
 	
 	public void InitBG(Color color1) {
         speed = Random.Range(0.25f, 0.5f);
-        now1 = (Color)renderer.material.GetVector("_Color1");
-        now2 = (Color)renderer.material.GetVector("_Color2");
+        now1 = renderer.material.GetVector("_Color1");
+        now2 = renderer.material.GetVector("_Color2");
         f1 = renderer.material.GetFloat("_Fmod1");
         f2 = renderer.material.GetFloat("_Fmod2");
         f3 = renderer.material.GetFloat("_Fmod3");
